@@ -42,7 +42,7 @@ public class CheckPointController : MonoBehaviour
 		{
 			// Only the checkpoint flagged final ends the run; the others activate the next one and
 			// restart the timer with their own time.
-			gameplay.SendMessage ("JeepGameCompleted");
+			gameplay.SendMessage ("levelComplete");
 		}
 
 		CPH.UpdateTargetCount ();

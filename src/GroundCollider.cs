@@ -16,7 +16,7 @@ public class GroundCollider : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The game ends 3 s after touching the ground collider, on gp's "GameOver".
+	/// The game ends 3 s after touching the ground collider, through gp's levelFailed.
 	/// </summary>
 	void OnCollisionEnter(Collision other)
 	{
@@ -27,6 +27,6 @@ public class GroundCollider : MonoBehaviour
 	}
 	void GameOver()
 	{
-		gp.SendMessage ("GameOver");
+		gp.SendMessage ("levelFailed");
 	}
 }
