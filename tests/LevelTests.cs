@@ -180,8 +180,7 @@ public class LevelTests : SceneTest
     public void PlayerTouchingAGameFailObjectShowsItsPanelLater()
     {
         var fail = Go().AddComponent<GameFail>();
-        fail.GameFailed = Go();
-        fail.GameFailed.SetActive(false);
+        fail.GameFailed = Hidden();
         var player = Go();
         player.tag = "Player";
         Host.Frame();

@@ -53,10 +53,8 @@ public class MenuTests : SceneTest
     static ColourSelectionManager ColourShop()
     {
         var shop = Go().AddComponent<ColourSelectionManager>();
-        shop.DiaLog = Go();
-        shop.NoAd = Go();
-        shop.DiaLog.SetActive(false);
-        shop.NoAd.SetActive(false);
+        shop.DiaLog = Hidden();
+        shop.NoAd = Hidden();
         shop.ColorButtons = LockedButtons(8);
         shop.galvanized = new Material();
         Host.Frame();
@@ -116,10 +114,8 @@ public class MenuTests : SceneTest
     public void JeepAccessoryIsUnlockedByARewardAdAndShownInTheLevel()
     {
         var shop = Go().AddComponent<JeepAssetsManager>();
-        shop.DiaLog = Go();
-        shop.NoAd = Go();
-        shop.DiaLog.SetActive(false);
-        shop.NoAd.SetActive(false);
+        shop.DiaLog = Hidden();
+        shop.NoAd = Hidden();
         shop.JeepAssetsBtn = LockedButtons(3);
         shop.Assets = new[] { Go(), Go(), Go() };
         Host.Frame();
@@ -150,11 +146,9 @@ public class MenuTests : SceneTest
     {
         PlayerPrefs.SetInt("BusTotalCoins", 500);
         var shop = Go().AddComponent<EnvSelection>();
-        shop.busSelection = Go();
-        shop.LoadingSpin = Go();
+        shop.busSelection = Hidden();
+        shop.LoadingSpin = Hidden();
         shop.BlackOut = Go();
-        shop.busSelection.SetActive(false);
-        shop.LoadingSpin.SetActive(false);
         shop.TotalCoins = Go().AddComponent<Text>();
         shop.LockEnv1 = LockedButtons(1)[0];
         Host.Frame();

@@ -27,6 +27,14 @@ public abstract class SceneTest
         return go;
     }
 
+    /// <summary>An object the scene starts with hidden, such as a dialog or a panel.</summary>
+    protected static GameObject Hidden()
+    {
+        var go = Go();
+        go.SetActive(false);
+        return go;
+    }
+
     /// <summary>A button whose child 0 is its lock overlay.</summary>
     protected static GameObject[] LockedButtons(int count)
     {
