@@ -69,6 +69,7 @@ static class Program
         for (int i = 0; i < checkPoints; i++)
         {
             race[i].AddComponent<Renderer>();
+            race[i].AddComponent<Collider>();
             var checkPoint = race[i].AddComponent<CheckPointController>();
             checkPoint.NextCheckPoint = i + 1 < checkPoints ? race[i + 1] : null;
             checkPoint.NextCPTime = secondsEach;
@@ -88,7 +89,7 @@ static class Program
         {
             Host.Run(4f);
             var timeLeft = timer.TimerText.text;
-            checkPoint.SendMessage("OnTriggerEnter", carCollider);
+            Host.Enter(checkPoint.GetComponent<Collider>(), carCollider);
             Host.Run(0.5f);
             Console.WriteLine(checkPoint.name + " reached" + (timeLeft == "" ? "" : " with " + timeLeft + " s left") + ": count " + hander.TargetText.text);
         }

@@ -21,13 +21,14 @@ public class CheckPointController : MonoBehaviour
 	{
 		if (other.CompareTag("Car Collider")) {
 			GetComponent<Renderer>().enabled = false;
+			GetComponent<Collider>().enabled = false;
 			Invoke("Reset",0.2f);
 		}
 	}
     
     /// <summary>
-    /// Runs 0.2 s after the car enters, and the object is destroyed 0.2 s after that, so the hidden
-    /// checkpoint cannot fire twice.
+    /// Runs 0.2 s after the car enters, and the object is destroyed 0.2 s after that; its collider is
+    /// off from the entry, so the checkpoint cannot fire twice.
     /// </summary>
     void Reset()
     {

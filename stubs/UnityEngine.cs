@@ -130,7 +130,7 @@ namespace UnityEngine
 
     public class Material : Object { public Color color; }
     public class Renderer : Component { public bool enabled = true; public Material material; }
-    public class Collider : Component { }
+    public class Collider : Component { public bool enabled = true; }
     public class Collision { public GameObject gameObject; }
     public class AudioClip : Object { }
 
@@ -208,6 +208,12 @@ namespace UnityEngine
                 if (t.repeat > 0f && t.owner) t.due += t.repeat; else timers.Remove(t);
                 if (t.owner == null || t.owner) t.act();
             }
+        }
+
+        /// <summary>The physics engine's trigger call: other enters trigger while both are enabled.</summary>
+        public static void Enter(Collider trigger, Collider other)
+        {
+            if (trigger.enabled && other.enabled) trigger.gameObject.SendMessage("OnTriggerEnter", other);
         }
 
         /// <summary>Runs frames for the given span of unscaled seconds.</summary>

@@ -100,6 +100,7 @@ public class LevelTests : SceneTest
         {
             race[i] = Go(hander.gameObject).AddComponent<CheckPointController>();
             race[i].gameObject.AddComponent<Renderer>();
+            race[i].gameObject.AddComponent<Collider>();
             race[i].NextCheckPoint = i < 2 ? race[i + 1].gameObject : null;
             race[i].NextCPTime = secondsEach;
             race[i].isFinal = i == 2;
@@ -116,7 +117,7 @@ public class LevelTests : SceneTest
     {
         var car = Go();
         car.tag = "Car Collider";
-        checkPoint.gameObject.SendMessage("OnTriggerEnter", car.AddComponent<Collider>());
+        Host.Enter(checkPoint.GetComponent<Collider>(), car.AddComponent<Collider>());
     }
 
     [Fact]
@@ -130,7 +131,9 @@ public class LevelTests : SceneTest
 
         Reach(race[0]);
         Assert.False(race[0].GetComponent<Renderer>().enabled);
-        Host.Run(0.5f);
+        Host.Run(0.1f);
+        Reach(race[0]);
+        Host.Run(0.4f);
         Assert.False(race[0]);
         Assert.True(race[1].gameObject.activeSelf);
         Assert.Equal("1 / 3", count.text);
