@@ -17,14 +17,14 @@ public class CheckPointHander : MonoBehaviour
 	void Start () 
 	{
 		InitTargets ();
-		InitPhotos ();
+		InitCheckPoints ();
 	}
 
 	/// <summary>
 	/// Only the first checkpoint starts active; each later one is switched on by the checkpoint
 	/// before it when reached.
 	/// </summary>
-	void InitPhotos()
+	void InitCheckPoints()
 	{
 		for (int i = 0; i < CheckPoints.Length; i++) 
 		{
