@@ -13,7 +13,7 @@ public class LevelLockManager : MonoBehaviour
     int[] levelLocks = new int[9];
 
     int levelTwo;
-    int levelThere;
+    int levelThree;
     int levelFour;
     int levelFive;
     int levelSix;
@@ -27,7 +27,7 @@ public class LevelLockManager : MonoBehaviour
     {
 
         levelTwo = PlayerPrefs.GetInt("levelTwo");
-        levelThere = PlayerPrefs.GetInt("levelThere");
+        levelThree = PlayerPrefs.GetInt("levelThere");
         levelFour = PlayerPrefs.GetInt("levelFour");
         levelFive = PlayerPrefs.GetInt("levelFive");
         levelSix = PlayerPrefs.GetInt("levelSix");
@@ -41,7 +41,7 @@ public class LevelLockManager : MonoBehaviour
     void Start()
     {
         levelLocks[0] = levelTwo;
-        levelLocks[1] = levelThere;
+        levelLocks[1] = levelThree;
         levelLocks[2] = levelFour;
         levelLocks[3] = levelFive;
         levelLocks[4] = levelSix;
