@@ -13,7 +13,6 @@ public class ColourSelectionManager : MonoBehaviour
 	public Material jeepMatOriginal;
 
 	public static bool isColorChange = false;
-	Material[] mat;
 
 	void Start () 
 	{

@@ -145,7 +145,7 @@ public class FarmerController : MonoBehaviour {
 		selectedVehicle.SendMessage ("StopComsumption");
 		Maincamera.SetActive (false);
 		Dude.SetActive (true);
-		Dude.transform.position = selectedVehicle.transform.GetChild (0).transform.position;
+		Dude.transform.position = selectedVehicle.transform.GetChild (0).position;
 		Debug.Log(" selectedVehicle "+selectedVehicle.name+" getoutpos "+ selectedVehicle.transform.GetChild (0).gameObject.name);
 		isDudeDriver = false;
 		DisSelectButton.SetActive (false);
