@@ -98,24 +98,24 @@ public class JeepAssetsManager : MonoBehaviour
 	/// <summary>
 	/// Index values outside 0 to 2 are ignored, with nothing saved.
 	/// </summary>
-	private void AssetAssignment(int Cnum)
+	private void AssetAssignment(int num)
 	{
-		if(Cnum==0)		
+		if(num==0)		
 		{
 			PlayerPrefs.SetInt ("JeepAsset", 0);
-			AssetShow (Cnum);
+			AssetShow (num);
 
 		}
-		else if(Cnum == 1)
+		else if(num == 1)
 		{
 			PlayerPrefs.SetInt ("JeepAsset", 1);
-			AssetShow (Cnum);
+			AssetShow (num);
 
 		}
-		else if(Cnum == 2)
+		else if(num == 2)
 		{
 			PlayerPrefs.SetInt ("JeepAsset", 2);
-			AssetShow (Cnum);
+			AssetShow (num);
 
 		}
 	}
